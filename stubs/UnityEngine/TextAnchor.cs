@@ -1,0 +1,7 @@
+// Stand-in for the Unity engine's TextAnchor.
+namespace UnityEngine;
+
+public enum TextAnchor
+{
+    MiddleCenter
+}
