@@ -15,6 +15,11 @@ public class WireEditorTests
     private EditorWindow _window;
     private Vector2 _mouse = Vector2.zero;
 
+    static WireEditorTests()
+    {
+        EditorApplication.Load(typeof(ArdunityEditor).Assembly);
+    }
+
     public WireEditorTests()
     {
         foreach (Object obj in Resources.FindObjectsOfTypeAll<Object>())
@@ -24,7 +29,6 @@ public class WireEditorTests
         Selection.activeObject = null;
         GUI.tooltip = "";
         EditorSceneManager.SaveScene(SceneManager.GetActiveScene());
-        EditorApplication.Load(typeof(ArdunityEditor).Assembly);
     }
 
     private static T Add<T>(string name, float x, float y) where T : ArdunityObject
