@@ -241,10 +241,9 @@ public class ArdunityEditor : EditorWindow
                     {
                         for (int i = 0; i < objectTarget.nodes.Length; i++)
                         {
-                            // Curves only reach data nodes of exactly the same type, while linking
-                            // also allows base types, so such a link is kept but no curve is
-                            // drawn.
-                            if (objectTarget.nodes[i].nodeType == NodeType.Data && objectTarget.nodes[i].objectType.Equals(_objects[h].nodes[j].objectType))
+                            // Curves reach data nodes of the command's type or a base of it, as
+                            // linking does.
+                            if (objectTarget.nodes[i].nodeType == NodeType.Data && objectTarget.nodes[i].objectType.IsAssignableFrom(_objects[h].nodes[j].objectType))
                             {
                                 // Draw curve from command to link data-node.
                                 DrawCurve(-_scrollPos, _objects[h].nodes[j].rect, objectTarget.nodes[i].rect);
@@ -427,7 +426,7 @@ public class ArdunityEditor : EditorWindow
                 // is made each call, so the highlight does not carry into the next box.
                 if (_trasitionMode && !ao.Equals(_selected))
                 {
-                    if (node.objectType.Equals(_selectedNode.objectType))
+                    if (node.objectType.IsAssignableFrom(_selectedNode.objectType))
                     {
                         dataStyle.fontStyle = FontStyle.BoldAndItalic;
                         dataStyle.normal.textColor = Color.white;
@@ -457,7 +456,8 @@ public class ArdunityEditor : EditorWindow
     void MenuAdd(object arg)
     {
         // Component goes on the editor's current selection, not on a hovered box; with no
-        // selection the call has no target.
+        // selection nothing is added.
+        if (Selection.activeGameObject == null) return;
         ArdunityObject ao = Selection.activeGameObject.AddComponent(arg as System.Type) as ArdunityObject;
         ao.windowRect.x = _mousePos.x;
         ao.windowRect.y = _mousePos.y;

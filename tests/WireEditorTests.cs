@@ -162,6 +162,9 @@ public class WireEditorTests
     public void RightClickOnEmptySpaceAddsAComponentAtTheMouse()
     {
         Open();
+        Send(EventType.MouseDown, 1, 40.0f, 30.0f);
+        GenericMenu.shown.Choose("CommSocket");
+        Assert.Empty(Resources.FindObjectsOfTypeAll<CommSocket>());
         GameObject gameObject = new GameObject("Board");
         Selection.activeObject = gameObject;
 
@@ -230,7 +233,7 @@ public class WireEditorTests
         Send(EventType.MouseDown, 0, 50.0f, 47.0f);
         string frame = Send(EventType.MouseUp, 0, 50.0f, 129.0f);
         Assert.Same(other, hub.nodes[1].objectTarget);
-        Assert.DoesNotContain("bezier", frame);
+        Assert.Contains("bezier", frame);
 
         Send(EventType.MouseDown, 0, 50.0f, 47.0f);
         Send(EventType.MouseUp, 0, 50.0f, 29.0f);
