@@ -24,7 +24,7 @@ public class ArdunityEditor : EditorWindow
     /// </summary>
     private Vector2 _lastMousePos = new Vector2(-999.0f, -999.0f);
     private Node _selectedNode = null;
-    private bool _trasitionMode = false;
+    private bool _transitionMode = false;
     private bool _dragScrollMode = false;
     private Vector2 _scrollPos = Vector2.zero;
 
@@ -60,7 +60,7 @@ public class ArdunityEditor : EditorWindow
     {
         _selected = null;
         _hovered = null;
-        _trasitionMode = false;
+        _transitionMode = false;
     }
 
     void OnGUI()
@@ -104,7 +104,7 @@ public class ArdunityEditor : EditorWindow
                         if (node.rect.Contains(_mousePos) && node.nodeType == NodeType.Command)
                         {
                             _selectedNode = node;
-                            _trasitionMode = true;
+                            _transitionMode = true;
                             break;
                         }
                     }
@@ -112,9 +112,9 @@ public class ArdunityEditor : EditorWindow
             }
             else if (e.type == EventType.MouseUp)
             {
-                if (_trasitionMode)
+                if (_transitionMode)
                 {
-                    _trasitionMode = false;
+                    _transitionMode = false;
 
                     // Check active-node rect collision and link node.
                     bool aa = false;
@@ -201,7 +201,7 @@ public class ArdunityEditor : EditorWindow
             }
         }
 
-        if (_trasitionMode == true)
+        if (_transitionMode == true)
         {
             // Check active-node rect collision for drawing curve to hover-node.
             bool aa = false;
@@ -424,7 +424,7 @@ public class ArdunityEditor : EditorWindow
             {
                 // Style changes stay in effect for later data nodes in this box, and a fresh style
                 // is made each call, so the highlight does not carry into the next box.
-                if (_trasitionMode && !ao.Equals(_selected))
+                if (_transitionMode && !ao.Equals(_selected))
                 {
                     if (node.objectType.IsAssignableFrom(_selectedNode.objectType))
                     {
@@ -447,7 +447,7 @@ public class ArdunityEditor : EditorWindow
         }
 
         // Drag window unless linking nodes or scrolling.
-        if (_trasitionMode == false && _dragScrollMode == false)
+        if (_transitionMode == false && _dragScrollMode == false)
         {
             GUI.DragWindow();
         }
@@ -478,7 +478,7 @@ public class ArdunityEditor : EditorWindow
     {
         // Skipped while linking or scrolling so the list and node references held by the drag stay
         // valid.
-        if (_trasitionMode || _dragScrollMode) return;
+        if (_transitionMode || _dragScrollMode) return;
         _objects.Clear();
         _objects.AddRange(Resources.FindObjectsOfTypeAll<ArdunityObject>());
 
