@@ -117,7 +117,7 @@ public class ArdunityEditor : EditorWindow
                     _transitionMode = false;
 
                     // Check active-node rect collision and link node.
-                    bool aa = false;
+                    bool linked = false;
                     // Dropping on the source box itself, or on empty space, falls through and
                     // clears the link.
                     if (_hovered != null && !_selected.Equals(_hovered))
@@ -130,13 +130,13 @@ public class ArdunityEditor : EditorWindow
                             if (node.rect.Contains(_mousePos) && node.nodeType == NodeType.Data && node.objectType.IsAssignableFrom(_selectedNode.objectType))
                             {
                                 _selectedNode.objectTarget = _hovered;
-                                aa = true;
+                                linked = true;
                             }
                         }
                     }
 
                     // Link or Unlink node.
-                    if (aa == false) _selectedNode.objectTarget = null;
+                    if (linked == false) _selectedNode.objectTarget = null;
 
                     // Marked dirty on every drop, even when the target did not change.
                     EditorSceneManager.MarkSceneDirty(SceneManager.GetActiveScene());
@@ -204,7 +204,7 @@ public class ArdunityEditor : EditorWindow
         if (_transitionMode == true)
         {
             // Check active-node rect collision for drawing curve to hover-node.
-            bool aa = false;
+            bool snapped = false;
             if (_hovered != null && !_selected.Equals(_hovered))
             {
                 foreach (Node node in _hovered.nodes)
@@ -214,14 +214,14 @@ public class ArdunityEditor : EditorWindow
                     if (node.rect.Contains(_mousePos))
                     {
                         DrawCurve(-_scrollPos, _selectedNode.rect, node.rect);
-                        aa = true;
+                        snapped = true;
                         break;
                     }
                 }
             }
 
             // Draw temp curve toward mouse position.
-            if (aa == false)
+            if (snapped == false)
             {
                 DrawCurve(-_scrollPos, _selectedNode.rect, new Rect(_mousePos.x, _mousePos.y, 5.0f, 5.0f));
             }
@@ -319,9 +319,9 @@ public class ArdunityEditor : EditorWindow
 
         // Margin added to text width, title height above the first node, and padding under the
         // last node.
-        float mar = 10.0f, head = 20.0f, tail = 5.0f;
+        float margin = 10.0f, head = 20.0f, tail = 5.0f;
 
-        float yy = head;
+        float y = head;
         ArdunityObject ao = _objects[id];
 
         // Always update nodes.
@@ -351,41 +351,41 @@ public class ArdunityEditor : EditorWindow
             GUI.color = new Color(0.67f, 0.50f, 1.0f);
         }
 
-        Vector2 ss = componentStyle.CalcSize(new GUIContent(title));
-        ao.windowRect.width = ss.x + mar;
+        Vector2 size = componentStyle.CalcSize(new GUIContent(title));
+        ao.windowRect.width = size.x + margin;
 
         // Calculate node layout.
         foreach (Node node in ao.nodes)
         {
             if (node.nodeType == NodeType.Command)
             {
-                ss = commandStyle.CalcSize(node.guiContent);
+                size = commandStyle.CalcSize(node.guiContent);
             }
             else if (node.nodeType == NodeType.Data)
             {
-                ss = dataStyle.CalcSize(node.guiContent);
+                size = dataStyle.CalcSize(node.guiContent);
             }
             else
             {
                 // Untyped nodes with empty text take no row.
                 if (node.text.Length == 0) continue;
 
-                ss = componentStyle.CalcSize(node.guiContent);
+                size = componentStyle.CalcSize(node.guiContent);
             }
 
             // Node rects are kept in scroll-content space, offset by the box position, so OnGUI
             // can hit-test and draw curves without going through the window; they are shifted back
             // to box-local space for drawing.
-            node.rect.y = ao.windowRect.y + yy;
-            node.rect.height = ss.y + 2.0f;
+            node.rect.y = ao.windowRect.y + y;
+            node.rect.height = size.y + 2.0f;
 
-            ao.windowRect.width = Mathf.Max(ao.windowRect.width, ss.x + mar);
-            yy += node.rect.height;
+            ao.windowRect.width = Mathf.Max(ao.windowRect.width, size.x + margin);
+            y += node.rect.height;
         }
 
         // Height is title plus each row at text height plus 2, plus the tail; with two 16-high
         // rows that is 20 + 18 + 18 + 5 = 61.
-        ao.windowRect.height = yy + tail;
+        ao.windowRect.height = y + tail;
 
         // Draw background.
         GUI.Box(new Rect(0.0f, 0.0f, ao.windowRect.width, ao.windowRect.height), string.Empty);
@@ -562,11 +562,11 @@ public class ArdunityEditor : EditorWindow
         p3 += p1;
         p4 += p2;
 
-        Color d = new Color(0.0f, 0.0f, 0.0f, 0.06f);
+        Color shadowColor = new Color(0.0f, 0.0f, 0.0f, 0.06f);
         // Three wide faint passes under the line make a soft shadow, widths 5, 10 and 15.
         for (int i = 0; i < 3; i++)
         {
-            Handles.DrawBezier(p1, p2, p3, p4, d, null, (i + 1) * 5);
+            Handles.DrawBezier(p1, p2, p3, p4, shadowColor, null, (i + 1) * 5);
         }
         Handles.DrawBezier(p1, p2, p3, p4, Color.black, null, 1.5f);
     }
